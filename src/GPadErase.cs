@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class GPadErase : MonoBehaviour
+{
+    public GPadErase()
+    {
+    }
+
+    // Use this for initialization
+    void Start()
+    {
+        // This sprite is hidden on devices without touch input.
+        if (!Input.touchSupported) GetComponent<SpriteRenderer>().enabled = false;
+    }
+}
