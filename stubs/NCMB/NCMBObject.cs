@@ -36,8 +36,9 @@ namespace NCMB
 			try {
 				List<NCMBObject> stored = Read (className);
 				stored.Add (this);
-				Directory.CreateDirectory (Path.GetDirectoryName (StorePath (className)));
-				File.WriteAllText (StorePath (className), JsonMapper.ToJson (stored.ConvertAll (o => o.fields)));
+				string path = StorePath (className);
+				Directory.CreateDirectory (Path.GetDirectoryName (path));
+				File.WriteAllText (path, JsonMapper.ToJson (stored.ConvertAll (o => o.fields)));
 			} catch (Exception e) {
 				error = new NCMBException (e);
 			}
@@ -54,8 +55,9 @@ namespace NCMB
 		internal static List<NCMBObject> Read (string className)
 		{
 			List<NCMBObject> stored = new List<NCMBObject> ();
-			if (!File.Exists (StorePath (className))) return stored;
-			JsonData data = JsonMapper.ToObject (File.ReadAllText (StorePath (className)));
+			string path = StorePath (className);
+			if (!File.Exists (path)) return stored;
+			JsonData data = JsonMapper.ToObject (File.ReadAllText (path));
 			for (int i = 0; i < data.Count; i++) {
 				NCMBObject obj = new NCMBObject (className);
 				foreach (string key in data [i].Keys) {

@@ -30,7 +30,7 @@ namespace UnityEngine
 			int first = objects.Count;
 			scenes[name] ();
 			List<MonoBehaviour> created = new List<MonoBehaviour> ();
-			foreach (GameObject o in objects.GetRange (first, objects.Count - first)) created.AddRange (Behaviours (o, false));
+			foreach (GameObject o in objects.GetRange (first, objects.Count - first)) created.AddRange (Behaviours (o));
 			foreach (MonoBehaviour b in created) Call (b, "Awake");
 			foreach (MonoBehaviour b in created) {
 				b.started = true;
@@ -42,7 +42,7 @@ namespace UnityEngine
 		{
 			frameCount++;
 			foreach (GameObject o in objects.ToArray ()) {
-				foreach (MonoBehaviour b in Behaviours (o, false)) {
+				foreach (MonoBehaviour b in Behaviours (o)) {
 					if (!b.enabled) continue;
 					if (!b.started) {
 						b.started = true;
@@ -58,8 +58,8 @@ namespace UnityEngine
 			for (int i = 0; i < boxes.Count; i++) {
 				for (int j = i + 1; j < boxes.Count; j++) {
 					if (rects[i].Overlaps (rects[j])) {
-						foreach (MonoBehaviour b in Behaviours (boxes[i].gameObject, false)) Call (b, "OnTriggerStay2D", boxes[j]);
-						foreach (MonoBehaviour b in Behaviours (boxes[j].gameObject, false)) Call (b, "OnTriggerStay2D", boxes[i]);
+						foreach (MonoBehaviour b in Behaviours (boxes[i].gameObject)) Call (b, "OnTriggerStay2D", boxes[j]);
+						foreach (MonoBehaviour b in Behaviours (boxes[j].gameObject)) Call (b, "OnTriggerStay2D", boxes[i]);
 					}
 				}
 			}
@@ -84,10 +84,10 @@ namespace UnityEngine
 			foreach (Transform child in o.transform.children) Remove (child.gameObject);
 		}
 
-		internal static List<MonoBehaviour> Behaviours (GameObject o, bool withChildren = true)
+		internal static List<MonoBehaviour> Behaviours (GameObject o, bool withChildren = false)
 		{
 			List<MonoBehaviour> found = o.components.FindAll (c => c is MonoBehaviour).ConvertAll (c => (MonoBehaviour)c);
-			if (withChildren) foreach (Transform child in o.transform.children) found.AddRange (Behaviours (child.gameObject));
+			if (withChildren) foreach (Transform child in o.transform.children) found.AddRange (Behaviours (child.gameObject, true));
 			return found;
 		}
 

@@ -14,7 +14,7 @@ namespace UnityEngine
 		public static GameObject Instantiate (GameObject original)
 		{
 			GameObject copy = original.Copy ();
-			foreach (MonoBehaviour b in Engine.Behaviours (copy)) Engine.Call (b, "Awake");
+			foreach (MonoBehaviour b in Engine.Behaviours (copy, true)) Engine.Call (b, "Awake");
 			return copy;
 		}
 
