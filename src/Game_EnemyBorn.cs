@@ -79,6 +79,11 @@ public class Game_EnemyBorn : MonoBehaviour
 
     public void BeamShot()
     {
+        if (transform.childCount == 0)
+        {
+            return;
+        }
+
         int bs = UnityEngine.Random.Range(0, transform.childCount);
 
         // Only enemies with a world y in [-0.24, 1.2) fire.

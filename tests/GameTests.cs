@@ -129,6 +129,8 @@ public class GameTests
 		GameObject.Find ("EnemyParent").GetComponent<Game_EnemyBorn> ().DestroyEnemys ();
 		Game_EnemyBorn.enemyc = 0;
 		Play ("", "wait 2");
+		// A random shot in the frame after the last enemy is gone fires nothing.
+		GameObject.Find ("EnemyParent").GetComponent<Game_EnemyBorn> ().BeamShot ();
 		Assert.Equal ("CLEAR!!", Chars ("CharParent_CountD"));
 		Play ("", "wait 239");
 		Assert.True (FadeChange.isFadeOut);
