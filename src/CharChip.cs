@@ -2,10 +2,6 @@ using UnityEngine;
 
 public class CharChip : MonoBehaviour
 {
-    public CharChip()
-    {
-    }
-
     public void SetChar(int idx)
     {
         string name = "font_" + idx;

@@ -3,10 +3,6 @@ using UnityEngine;
 public class CharParent : MonoBehaviour
 {
 
-    public CharParent()
-    {
-    }
-
     /// <summary>
     /// Existing chips are reused from left to right and new ones are added 0.08 units apart. Chips
     /// beyond the text length keep their old glyph.

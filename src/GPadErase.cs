@@ -2,10 +2,6 @@ using UnityEngine;
 
 public class GPadErase : MonoBehaviour
 {
-    public GPadErase()
-    {
-    }
-
     // Use this for initialization
     void Start()
     {

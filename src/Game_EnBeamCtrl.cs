@@ -5,10 +5,6 @@ public class Game_EnBeamCtrl : MonoBehaviour
     private float ebex;
     private float ebey;
 
-    public Game_EnBeamCtrl()
-    {
-    }
-
     // Use this for initialization
     void Start()
     {

@@ -9,10 +9,6 @@ public class Game_EnemyBorn : MonoBehaviour
     static public int eph;
 
 
-    public Game_EnemyBorn()
-    {
-    }
-
     // Update is called once per frame
     void Update()
     {

@@ -22,10 +22,6 @@ public class Game_EnemyCtrl : MonoBehaviour
     private Game_FinishJudge bgFJ;
     private SoundManager soundM;
 
-    public Game_EnemyCtrl()
-    {
-    }
-
     // Update is called once per frame
     void Update()
     {
