@@ -105,7 +105,7 @@ public class Game_EnemyCtrl : MonoBehaviour
             {
                 // Checking endie == 0 lets beams pass through enemies that are already dying, so
                 // one kill is not counted twice.
-                if (((col.gameObject).tag == "MyBeam") && (endie == 0))
+                if ((col.gameObject.tag == "MyBeam") && (endie == 0))
                 {
                     enlife -= 1;
                     if (enlife > 0)

@@ -15,7 +15,7 @@ public class Game_FinishJudge : MonoBehaviour
     private float scry;
     private float scrz;
     private CharParent scoreCP;
-    private SpriteRenderer[] lifegSR = new SpriteRenderer[1 + 1];
+    private SpriteRenderer[] lifegSR = new SpriteRenderer[2];
     private SoundManager soundM;
 
     // Use this for initialization

@@ -38,26 +38,26 @@ public class Game_GetButton : MonoBehaviour {
 			for (int i = 0; i < itc; i++) {
 				itx = Input.touches [i].position.x;
 				ity = Input.touches [i].position.y;
-				tp = (Vector2)Camera.main.ScreenToWorldPoint(new Vector3(itx, ity, 0));
+				tp = Camera.main.ScreenToWorldPoint(new Vector3(itx, ity, 0));
 
 				// Each button has its own layer mask, so ckLM needs at least five entries.
-				col = Physics2D.OverlapPoint (tp, (int)ckLM [0]);
+				col = Physics2D.OverlapPoint (tp, ckLM [0]);
 				if (col != null && col.gameObject.tag == "Button_ArrowLeftL") {
 					itsbtnf [0] = true;
 				}
-				col = Physics2D.OverlapPoint (tp, (int)ckLM [1]);
+				col = Physics2D.OverlapPoint (tp, ckLM [1]);
 				if (col != null && col.gameObject.tag == "Button_ArrowRightL") {
 					itsbtnf [1] = true;
 				}
-				col = Physics2D.OverlapPoint (tp, (int)ckLM [2]);
+				col = Physics2D.OverlapPoint (tp, ckLM [2]);
 				if (col != null && col.gameObject.tag == "Button_ArrowLeftR") {
 					itsbtnf [2] = true;
 				}
-				col = Physics2D.OverlapPoint (tp, (int)ckLM [3]);
+				col = Physics2D.OverlapPoint (tp, ckLM [3]);
 				if (col != null && col.gameObject.tag == "Button_ArrowRightR") {
 					itsbtnf [3] = true;
 				}
-				col = Physics2D.OverlapPoint (tp, (int)ckLM [4]);
+				col = Physics2D.OverlapPoint (tp, ckLM [4]);
 				if (col != null && col.gameObject.tag == "Button_Pause") {
 					itsbtnf [4] = true;
 				}

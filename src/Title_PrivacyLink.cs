@@ -9,7 +9,7 @@ public class Title_PrivacyLink : MonoBehaviour {
 	
 	void Update () {
 		if (Input.GetMouseButtonDown (0)) {
-			tp = (Vector2)Camera.main.ScreenToWorldPoint (Input.mousePosition);
+			tp = Camera.main.ScreenToWorldPoint (Input.mousePosition);
 			col = Physics2D.OverlapPoint (tp);
 			// Checking the hit object is this one lets other colliders share the scene.
 			if (col != null && col.gameObject == this.gameObject) {
