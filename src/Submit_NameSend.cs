@@ -6,7 +6,7 @@ using UnityEngine.UI;
 /// </summary>
 public class Submit_NameSend : MonoBehaviour {
 	private bool submitf;
-	private string name;
+	private string playerName;
 	private InputField nameIF;
 	private Text yscoreT;
 	private QuickRanking rankQR;
@@ -28,8 +28,8 @@ public class Submit_NameSend : MonoBehaviour {
 		if (!submitf) {
 			submitf = true;
 
-			name = nameIF.text;
-			rankQR.SaveRanking (name, Game_FinishJudge.score, null);
+			playerName = nameIF.text;
+			rankQR.SaveRanking (playerName, Game_FinishJudge.score, null);
 		}
 	}
 }
