@@ -13,8 +13,6 @@ public class Game_MyCtrl : MonoBehaviour {
 	private int mybm;
 
 	public Sprite[] Chr;
-	private Vector2 tp;
-	private Collider2D col;
 	private Game_FinishJudge bgFJ;
 	private SoundManager soundM;
 
